@@ -27,7 +27,7 @@ namespace Vuforia
                 OnTrackingLost();
             }
         }
-        private void OnTrackingFound()
+        public void OnTrackingFound()
         {
             Renderer[] rendererComponents = GetComponentsInChildren<Renderer>(true);
             Collider[] colliderComponents = GetComponentsInChildren<Collider>(true);

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Vuforia
+{
+    public class ImageTargetBehaviour : ImageTargetAbstractBehaviour
+    {
+    }
+}
