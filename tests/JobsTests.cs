@@ -71,6 +71,11 @@ public class JobsTests
 		p.Run("click PlayButtonSound");
 		Assert.True(p.sound.isPlaying);
 		Assert.Equal("button", p.sound.clip.name);
+		Object.scene.Clear();
+		new GameObject("Canvas").AddComponent<AppController>();
+		Application.loadedLevel = 1;
+		p.Run("back");
+		Assert.Equal(0, Application.loadedLevel);
 	}
 
 	[Fact]

@@ -115,11 +115,11 @@ public class AppController : MonoBehaviour {
 			switch(returnCommand)
 			{
 				case returnType.Back:
-					StartCoroutine(FadeAndLoad(backCommandScene));
+					LoadScene(backCommandScene);
 				break;
 				
 				case returnType.Menu:
-					StartCoroutine(FadeAndLoad(0));
+					LoadScene(0);
 				break;
 
 				case returnType.Quit:
