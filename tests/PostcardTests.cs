@@ -2,7 +2,7 @@ using UnityEngine;
 using Vuforia;
 using Xunit;
 
-public class JobsTests
+public class PostcardTests
 {
 	Postcard p = Postcard.Build();
 
